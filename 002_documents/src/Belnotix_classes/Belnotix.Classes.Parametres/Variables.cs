@@ -217,6 +217,9 @@ namespace Belnotix.Classes.Parametres
                 case "Int64":
                     cNomChamp += "NUM";
                     break;
+                case "Byte[]":
+                    cNomChamp += "IMG";
+                    break;
                 default:
                     cNomChamp += "TXT";
                     break;
@@ -246,6 +249,9 @@ namespace Belnotix.Classes.Parametres
                     break;
                 case "Int64":
                     cVarType += "NUM";
+                    break;
+                case "Byte[]":
+                    cVarType += "IMG";
                     break;
                 default:
                     cVarType += "TXT";
