@@ -1,6 +1,5 @@
+using System;
 using System.Configuration;
-using System.IO;
-using System.Xml.Linq;
 using Belnotix.Classes.Parametres;
 using Xunit;
 
@@ -8,20 +7,17 @@ namespace Belnotix.Tests
 {
     /// <summary>
     /// Base locale installée par MiseAJourLocal depuis la base serveur d'exemple, partagée par les tests de la collection « Base » ;
-    /// le paramètre PARAMETREConnectionString est pointé vers elle dans le fichier de configuration
+    /// le paramètre PARAMETREConnectionString de la bibliothèque pointe vers elle
     /// </summary>
     public sealed class BaseLocale : ServeurSql
     {
         public BaseLocale()
         {
-            string fichier = System.AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
-            XDocument configuration = File.Exists(fichier) ? XDocument.Load(fichier) : new XDocument(new XElement("configuration"));
-            configuration.Root.Element("connectionStrings")?.Remove();
-            configuration.Root.AddFirst(new XElement("connectionStrings", new XElement("add",
-                new XAttribute("name", "Belnotix.Classes.Parametres.Properties.Settings.PARAMETREConnectionString"),
-                new XAttribute("connectionString", Constantes.DefautConnectionStringLocal))));
-            configuration.Save(fichier);
-            ConfigurationManager.RefreshSection("connectionStrings");
+            // Le paramètre se lit d'ordinaire dans le fichier de configuration du programme ; sous un hôte de tests,
+            // Mono cherche la configuration de l'assembly d'entrée, que l'hôte n'a pas : il est fixé sur l'objet des paramètres
+            Type parametres = typeof(Parametre).Assembly.GetType("Belnotix.Classes.Parametres.Properties.Settings");
+            ApplicationSettingsBase reglages = (ApplicationSettingsBase)parametres.GetProperty("Default").GetValue(null);
+            reglages["PARAMETREConnectionString"] = Constantes.DefautConnectionStringLocal;
             new ImportExport().MiseAJourLocal();
         }
     }
