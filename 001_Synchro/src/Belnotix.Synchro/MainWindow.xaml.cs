@@ -146,6 +146,7 @@ namespace Belnotix.Synchro
                 // Application pour l'import
                 UC.ucAppli uc = new UC.ucAppli(app.NomAppli, app.Logo, Parametres.NombreCanevasImportAppli[app.NomAppli]);
                 uc.Tag = "IMPORT"; // type de l'UC pour gérer les événements des checkbox
+                uc.CheckBoxAppli.IsChecked = app.SelectImport;
                 uc.CheckBoxAppli.Checked += CheckBoxAppli_CheckedImport;
                 uc.CheckBoxAppli.Unchecked += CheckBoxAppli_CheckedImport;
                 StackPanelImport.Children.Add(uc);
@@ -154,6 +155,7 @@ namespace Belnotix.Synchro
                 var nombreCanevasExportAppli = Parametres.CollectionCanevasExport.Count(c => c.NomAppli.Equals(app.NomAppli));
                 uc = new UC.ucAppli(app.NomAppli, app.Logo, nombreCanevasExportAppli);
                 uc.Tag = "EXPORT"; // type de l'appli
+                uc.CheckBoxAppli.IsChecked = app.SelectExport;
                 uc.CheckBoxAppli.Checked += CheckBoxAppli_CheckedExport;
                 uc.CheckBoxAppli.Unchecked += CheckBoxAppli_CheckedExport;
                 StackPanelExport.Children.Add(uc);

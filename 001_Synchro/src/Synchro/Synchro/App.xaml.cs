@@ -9,7 +9,7 @@ using System.Windows.Controls;
 
 namespace Belnotix.Synchro
 {
-	public partial class App : Application
+	public partial class App : System.Windows.Application
 	{
 		#region Evénements de la classe
 		private void App_Startup(object sender, StartupEventArgs e)

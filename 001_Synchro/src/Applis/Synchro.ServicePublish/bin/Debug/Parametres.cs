@@ -250,7 +250,7 @@ namespace Belnotix.Synchro
             int nbRetour = -1;
             try
             {
-                ObservableCollection<Application> applis = ServiceWeb.LireListeApplications();
+                Application[] applis = ServiceWeb.LireListeApplications();
                 _NombreJoursFiltre = 0;
                 _CollectionApplications = new List<Application>();
                 Parametre cParam = new Parametre();
@@ -342,7 +342,7 @@ namespace Belnotix.Synchro
             _CollectionCanevasImport = new List<Canevas>();
             try
             {
-                ObservableCollection<Canevas> collection = ServiceWeb.LireListeCanevasImport(Environment.UserDomainName, Environment.UserName, _CollectionApplications.AsParallel().Select(a => a.NomAppli).ToArray(), DateTime.Now.Date.AddDays(-nbJour), DateTime.Now.Date.AddDays(nbJour));
+                Canevas[] collection = ServiceWeb.LireListeCanevasImport(Environment.UserDomainName, Environment.UserName, _CollectionApplications.AsParallel().Select(a => a.NomAppli).ToArray(), DateTime.Now.Date.AddDays(-nbJour), DateTime.Now.Date.AddDays(nbJour));
                 collection.ToList().ForEach(c => _CollectionCanevasImport.Add(c));
                 nbRetour = _CollectionCanevasImport.Count;
                 CompterCanevasImportAppli();
