@@ -29,7 +29,6 @@ namespace Belnotix.Stubs.SqlServer
         Dictionary<string, object> _variables = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         bool _fmtOnly;
         string _tableBulk;
-        List<string> _colonnesBulk;
 
         public Moteur(string dossier) { Dossier = dossier; }
 
@@ -124,13 +123,6 @@ namespace Belnotix.Stubs.SqlServer
                     break;
                 case "INSERT" when second == "BULK":
                     _tableBulk = s[2].Texte;
-                    _colonnesBulk = new List<string>();
-                    for (int k = 3, profondeur = 0; k < s.Count; k++)
-                    {
-                        if (s[k].Texte == ")") profondeur--;
-                        if (profondeur == 1 && (s[k - 1].Texte == "(" || s[k - 1].Texte == ",")) _colonnesBulk.Add(s[k].Texte);
-                        if (s[k].Texte == "(") profondeur++;
-                    }
                     break;
                 case "INSERT": case "UPDATE": case "DELETE":
                     lignes = NonRequete(Traduire(s, false));
@@ -338,7 +330,7 @@ namespace Belnotix.Stubs.SqlServer
             lock (Verrou)
             {
                 if (_tableBulk == null) throw new ErreurSql(4804, 16, "INSERT BULK attendu avant le flux BULK LOAD.");
-                List<string> noms = colonnes.Select((c, i) => c.Nom.Length > 0 ? c.Nom : _colonnesBulk[i]).ToList();
+                List<string> noms = colonnes.Select(c => c.Nom).ToList();
                 using (SqliteTransaction transaction = _cnx.BeginTransaction())
                 using (SqliteCommand cmd = _cnx.CreateCommand())
                 {

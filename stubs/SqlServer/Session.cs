@@ -7,7 +7,7 @@ namespace Belnotix.Stubs.SqlServer
 {
     public sealed class Session
     {
-        const byte LOT = 0x01, RPC = 0x03, REPONSE = 0x04, ATTENTION = 0x06, BULK = 0x07, TRANSACTION = 0x0E, LOGIN7 = 0x10, PRELOGIN = 0x12;
+        const byte LOT = 0x01, RPC = 0x03, REPONSE = 0x04, ATTENTION = 0x06, BULK = 0x07, LOGIN7 = 0x10, PRELOGIN = 0x12;
 
         readonly TcpClient _client;
         readonly NetworkStream _flux;
@@ -40,7 +40,6 @@ namespace Belnotix.Stubs.SqlServer
                         case RPC: Envoyer(Rpc(donnees)); break;
                         case BULK: Envoyer(Bulk(donnees)); break;
                         case ATTENTION: Envoyer(Final(e => e.Done(0xFD, Ecrivain.DONE_ATTN, null))); break;
-                        case TRANSACTION: Envoyer(Final(e => e.Done(0xFD, 0, null))); break;
                         default: return;
                     }
                 }
