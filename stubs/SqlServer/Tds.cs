@@ -7,8 +7,7 @@ namespace Belnotix.Stubs.SqlServer
     /// <summary>Codes des types TDS (MS-TDS 2.2.5.4)</summary>
     public static class TypeTds
     {
-        public const byte INT1 = 0x30, BIT = 0x32, INT2 = 0x34, INT4 = 0x38, FLT4 = 0x3B, DATETIME = 0x3D, FLT8 = 0x3E, INT8 = 0x7F;
-        public const byte INTN = 0x26, BITN = 0x68, DECIMALN = 0x6A, NUMERICN = 0x6C, FLTN = 0x6D, DATETIMN = 0x6F;
+        public const byte INTN = 0x26, BITN = 0x68, FLTN = 0x6D, DATETIMN = 0x6F;
         public const byte BIGVARBIN = 0xA5, BIGVARCHR = 0xA7, BIGBINARY = 0xAD, BIGCHAR = 0xAF, NVARCHAR = 0xE7, NCHAR = 0xEF;
         public const byte IMAGE = 0x22, TEXT = 0x23, NTEXT = 0x63;
     }
@@ -19,7 +18,6 @@ namespace Belnotix.Stubs.SqlServer
         public string Nom = string.Empty;
         public byte Type;
         public int Longueur;
-        public byte Echelle;
         public bool Long;
         public bool PointeurTexte;
         public string Table = string.Empty;
@@ -58,12 +56,7 @@ namespace Belnotix.Stubs.SqlServer
             Colonne c = new Colonne { Type = Octet() };
             switch (c.Type)
             {
-                case TypeTds.INT1: case TypeTds.BIT: c.Longueur = 1; break;
-                case TypeTds.INT2: c.Longueur = 2; break;
-                case TypeTds.INT4: case TypeTds.FLT4: c.Longueur = 4; break;
-                case TypeTds.INT8: case TypeTds.FLT8: case TypeTds.DATETIME: c.Longueur = 8; break;
                 case TypeTds.INTN: case TypeTds.BITN: case TypeTds.FLTN: case TypeTds.DATETIMN: c.Longueur = Octet(); break;
-                case TypeTds.DECIMALN: case TypeTds.NUMERICN: c.Longueur = Octet(); Octet(); c.Echelle = Octet(); break;
                 case TypeTds.BIGVARCHR: case TypeTds.BIGCHAR: case TypeTds.NVARCHAR: case TypeTds.NCHAR:
                     c.Longueur = UInt16(); Octets(5); c.Long = c.Longueur == 0xFFFF; break;
                 case TypeTds.BIGVARBIN: case TypeTds.BIGBINARY:
@@ -82,17 +75,6 @@ namespace Belnotix.Stubs.SqlServer
         /// <summary>Valeur .NET d'un paramètre RPC ou d'une colonne d'une ligne reçue (null pour NULL)</summary>
         public object Valeur(Colonne c)
         {
-            switch (c.Type)
-            {
-                case TypeTds.INT1: return (long)Octet();
-                case TypeTds.BIT: return Octet() != 0;
-                case TypeTds.INT2: return (long)(short)UInt16();
-                case TypeTds.INT4: return (long)Int32();
-                case TypeTds.INT8: return Int64();
-                case TypeTds.FLT4: return (double)BitConverter.Int32BitsToSingle(Int32());
-                case TypeTds.FLT8: return BitConverter.Int64BitsToDouble(Int64());
-                case TypeTds.DATETIME: return DateTimeTds(Int32(), Int32());
-            }
             if (c.Long) return Plp(c);
             int n;
             switch (c.Type)
@@ -111,15 +93,8 @@ namespace Belnotix.Stubs.SqlServer
                 case TypeTds.BITN: return Octet() != 0;
                 case TypeTds.FLTN: return n == 4 ? BitConverter.Int32BitsToSingle(Int32()) : BitConverter.Int64BitsToDouble(Int64());
                 case TypeTds.DATETIMN: return n == 4 ? new DateTime(1900, 1, 1).AddDays(UInt16()).AddMinutes(UInt16()) : DateTimeTds(Int32(), Int32());
-                case TypeTds.DECIMALN: case TypeTds.NUMERICN:
-                    bool positif = Octet() == 1;
-                    byte[] m = Octets(n - 1);
-                    decimal d = (decimal)new System.Numerics.BigInteger(m.Concat(new byte[] { 0 }).ToArray());
-                    for (int i = 0; i < c.Echelle; i++) d /= 10;
-                    return positif ? d : -d;
             }
-            byte[] octets = Octets(n);
-            return c.EstTexte ? (c.EstUnicode ? Encoding.Unicode.GetString(octets) : Cp1252.GetString(octets)) : octets;
+            return Decoder(c, Octets(n));
         }
 
         object Plp(Colonne c)
@@ -128,9 +103,11 @@ namespace Belnotix.Stubs.SqlServer
             if (total == -1) return null;
             MemoryStream flux = new MemoryStream();
             for (int n = Int32(); n != 0; n = Int32()) flux.Write(Octets(n), 0, n);
-            byte[] octets = flux.ToArray();
-            return c.EstTexte ? (c.EstUnicode ? Encoding.Unicode.GetString(octets) : Cp1252.GetString(octets)) : octets;
+            return Decoder(c, flux.ToArray());
         }
+
+        /// <summary>Chaîne (UCS-2 ou page de code 1252 de la collation du serveur) ou octets</summary>
+        static object Decoder(Colonne c, byte[] octets) => c.EstTexte ? (c.EstUnicode ? Encoding.Unicode.GetString(octets) : Cp1252.GetString(octets)) : octets;
 
         static DateTime DateTimeTds(int jours, int trois100emes) => new DateTime(1900, 1, 1).AddDays(jours).AddMilliseconds(Math.Round(trois100emes * 10 / 3.0));
     }
