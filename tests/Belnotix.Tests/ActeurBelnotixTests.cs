@@ -50,6 +50,7 @@ namespace Belnotix.Tests
             Assert.Equal("00077", acteur.NumeroOrdre);
             Assert.Equal("BELNOTIX\\hdurand", acteur.IdentiteReseau);
             Assert.Equal(102, acteur.NumUnite);
+            Assert.Equal("DURAND Hélène", string.Format("{0}", acteur));
             Assert.Null(ActeurBelnotix.SelectIdentiteReseau("AUTRE\\hdurand"));
         }
 

@@ -50,6 +50,7 @@ namespace Belnotix.Tests
 
             Assert.Equal(new long[] { 101, 102 }, unites.Select(u => u.NumUnite));
             Assert.Equal("MARTIN Jean", unites[0].NomResponsable);
+            Assert.Equal("Agence de Paris", string.Format("{0}", unites[0]));
             Assert.Equal("12 rue de la Paix\n75002 PARIS CEDEX 02\n", unites[0].ToAdresseFormat());
             Assert.Equal("5 place Bellecour\n69002 LYON\n\nTél : 04 05 06 07 08", unites[1].ToAdresseFormatWithTelFax());
             Assert.Equal("Belnotix SA - Agence de Paris", unites[0].BasDePage);

@@ -272,7 +272,7 @@ namespace Belnotix.Classes.Parametres
             return OutValue;
         }
 
-        public string ToString()
+        public override string ToString()
         {
             return string.Format("{0} {1}", Nom, Prenom).Trim();
         }

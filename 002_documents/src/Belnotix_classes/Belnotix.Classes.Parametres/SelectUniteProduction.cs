@@ -80,7 +80,7 @@ namespace Belnotix.Classes.Parametres
             NomResponsable = string.Empty;
         }
 
-        public string ToString()
+        public override string ToString()
         {
             return Libelle;
         }
