@@ -10,7 +10,7 @@ using Belnotix.Synchro.Properties;
 namespace Belnotix.Synchro.UC
 {
     /// <summary>
-    /// Logique d'interaction pour UCAppli.xaml
+    /// Logique d'interaction pour ucAppli.xaml
     /// </summary>
     public partial class ucAppli : UserControl
     {
