@@ -307,11 +307,11 @@ namespace Belnotix.Classes.Parametres
         public static System.Collections.Generic.List<ActeurBelnotix> SelectFromIHM(string filtre, bool multiSelect)
         {
             System.Collections.Generic.List<ActeurBelnotix> OutValue = new System.Collections.Generic.List<ActeurBelnotix>();
-            SelectSalarie ISelectSalarie = new SelectSalarie();
-            ISelectSalarie.InitFiltre = filtre;
-            ISelectSalarie.InitMultiSelect = multiSelect;
-            ISelectSalarie.ShowDialog();
-            foreach (System.Data.DataRow rowActeur in ISelectSalarie.Selection)
+            SelectSalarie fiche = new SelectSalarie();
+            fiche.InitFiltre = filtre;
+            fiche.InitMultiSelect = multiSelect;
+            fiche.ShowDialog();
+            foreach (System.Data.DataRow rowActeur in fiche.Selection)
             {
                 OutValue.Add(RowToActeurBelnotix(rowActeur));
             }

@@ -384,7 +384,6 @@ namespace Belnotix.Classes.Parametres
         {
             //on boucle sur les variables
             Variables vClasse = new Variables();
-            Belnotix.Classes.Parametres.DataSet_PARAMETRETableAdapters.VARIABLETableAdapter VariableAdapter = new DataSet_PARAMETRETableAdapters.VARIABLETableAdapter();
 
             DataSet_PARAMETRE.VARIABLEDataTable dt = vClasse.GetListeVariable(ConnectionStringServeur, "", "S");
 
@@ -393,8 +392,6 @@ namespace Belnotix.Classes.Parametres
 
             foreach (DataSet_PARAMETRE.VARIABLERow drVariable in dt.Rows)
             {
-                vClasse = new Variables();
-
                 object valeur = null;
                 switch (drVariable.VAR_TYPE)
                 {

@@ -374,7 +374,7 @@ namespace Belnotix.Classes.Parametres
         [ComVisible(true)]
         public string GetUrlPortailEditique_byRefDoc(string numChrono)
         {
-            string URL = new Variables().LireVariableEnLocal("PORTAIL_EDITIQUE_URL_REFDOC", string.Empty);
+            string URL = new Variables().LireVariableEnLocal(Constantes.VarName_PortailEditiqueUrlRefDoc, string.Empty);
             URL = string.Format(URL, numChrono);
             return URL;
         }

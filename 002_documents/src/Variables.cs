@@ -43,7 +43,7 @@ namespace Belnotix.Classes.Parametres
         }
         public Image LireVariableImgEnLocal(string NomVariable)
         {
-            object cValeur = new byte[0]; ;
+            object cValeur = new byte[0];
             ConvertImage cConvert = new ConvertImage();
             cValeur = LireVariableEnLocal(NomVariable, cValeur);
             Image cImage = cConvert.SqlBytesToImage((byte[])cValeur);
@@ -88,7 +88,7 @@ namespace Belnotix.Classes.Parametres
         }
         public Image LireVariableImgSurServeur(string NomVariable)
         {
-            object cValeur = new byte[0]; ;
+            object cValeur = new byte[0];
             ConvertImage cConvert = new ConvertImage();
             cValeur = LireVariableSurServeur(NomVariable, cValeur);
             Image cImage = cConvert.SqlBytesToImage((byte[])cValeur);
