@@ -80,20 +80,20 @@ namespace Belnotix.Synchro
 
         void ButtonFR_Click(object sender, RoutedEventArgs e)
         {
-            MofifierLangue("fr");
+            ModifierLangue("fr");
         }
 
         void ButtonEN_Click(object sender, RoutedEventArgs e)
         {
-            MofifierLangue("en");
+            ModifierLangue("en");
         }
 
         void ButtonNL_Click(object sender, RoutedEventArgs e)
         {
-            MofifierLangue("nl");
+            ModifierLangue("nl");
         }
 
-        void MofifierLangue(string nouvelleLangue)
+        void ModifierLangue(string nouvelleLangue)
         {
             ConfigXml c = new ConfigXml();
             if (c.LireLangue() != nouvelleLangue)

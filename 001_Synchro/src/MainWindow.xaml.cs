@@ -57,13 +57,13 @@ namespace Belnotix.Synchro
 
             Synchro.Instance.BW_Synchro = new BackgroundWorker() { WorkerSupportsCancellation = true, WorkerReportsProgress = true };
             Synchro.Instance.BW_Synchro.DoWork += _BW_Synchro_DoWork;
-            Synchro.Instance.BW_Synchro.RunWorkerCompleted += _BW_Synchro_RunWorkerCompleted; ;
+            Synchro.Instance.BW_Synchro.RunWorkerCompleted += _BW_Synchro_RunWorkerCompleted;
             Synchro.Instance.BW_Synchro.ProgressChanged += _BW_Synchro_ProgressChanged;
 
             // Gest zoom slider
             this.uiScaleSlider.MouseDoubleClick += RestoreScalingFactor;
-            this.ucZommEcran.ButtonPlus.Click += ButtonZoomPlus_Click;
-            this.ucZommEcran.ButtonMoins.Click += ButtonZoomMoins_Click;
+            this.ucZoomEcran.ButtonPlus.Click += ButtonZoomPlus_Click;
+            this.ucZoomEcran.ButtonMoins.Click += ButtonZoomMoins_Click;
 
         }
 
@@ -412,7 +412,7 @@ namespace Belnotix.Synchro
         /// </summary>
         private void AfficherTauxZoom()
         {
-            ucZommEcran.TextBlockTaux.Text = string.Format("{0}%", (int)(uiScaleSlider.Value * 100));
+            ucZoomEcran.TextBlockTaux.Text = string.Format("{0}%", (int)(uiScaleSlider.Value * 100));
         }
 
 
@@ -443,7 +443,6 @@ namespace Belnotix.Synchro
             {
                 for (int i = 1; i < StackPanelImport.Children.Count; i++)
                 {
-                    string nomAppli = ((UC.ucAppli)StackPanelImport.Children[i]).labNomAppli.Content.ToString();
                     ((UC.ucAppli)StackPanelImport.Children[i]).CheckBoxAppli.IsChecked = true;
                 }
                 ChargerListViewImport();
@@ -456,7 +455,6 @@ namespace Belnotix.Synchro
             {
                 for (int i = 1; i < StackPanelImport.Children.Count; i++)
                 {
-                    string nomAppli = ((UC.ucAppli)StackPanelImport.Children[i]).labNomAppli.Content.ToString();
                     ((UC.ucAppli)StackPanelImport.Children[i]).CheckBoxAppli.IsChecked = false;
                 }
                 ChargerListViewImport();
@@ -470,7 +468,6 @@ namespace Belnotix.Synchro
             {
                 for (int i = 1; i < StackPanelExport.Children.Count; i++)
                 {
-                    string nomAppli = ((UC.ucAppli)StackPanelExport.Children[i]).labNomAppli.Content.ToString();
                     ((UC.ucAppli)StackPanelExport.Children[i]).CheckBoxAppli.IsChecked = true;
                 }
             }
@@ -481,7 +478,6 @@ namespace Belnotix.Synchro
             {
                 for (int i = 1; i < StackPanelExport.Children.Count; i++)
                 {
-                    string nomAppli = ((UC.ucAppli)StackPanelExport.Children[i]).labNomAppli.Content.ToString();
                     ((UC.ucAppli)StackPanelExport.Children[i]).CheckBoxAppli.IsChecked = false;
                 }
             }

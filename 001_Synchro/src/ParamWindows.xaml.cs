@@ -24,8 +24,8 @@ namespace Belnotix.Synchro
             ChargerApplications();
             AfficherTauxZoom();
             uiScaleSlider.MouseDoubleClick += RestoreScalingFactor;
-            ucZommEcran.ButtonPlus.Click += ButtonZoomPlus_Click;
-            ucZommEcran.ButtonMoins.Click += ButtonZoomMoins_Click;
+            ucZoomEcran.ButtonPlus.Click += ButtonZoomPlus_Click;
+            ucZoomEcran.ButtonMoins.Click += ButtonZoomMoins_Click;
         }
 
         private void ChargerApplications()
@@ -155,7 +155,7 @@ namespace Belnotix.Synchro
 
         private void AfficherTauxZoom()
         {
-            ucZommEcran.TextBlockTaux.Text = $"{(int)(uiScaleSlider.Value * 100)}%";
+            ucZoomEcran.TextBlockTaux.Text = $"{(int)(uiScaleSlider.Value * 100)}%";
         }
 
         private void ButtonRetour_Click(object sender, RoutedEventArgs e)

@@ -295,17 +295,17 @@ namespace Belnotix.Synchro
         // ================================================================================
         public static void SelectApplication(String context, String nomAppli, bool select)
         {
-            var applis = _CollectionApplications.AsParallel().Where(app => app.NomAppli.Equals(nomAppli)).FirstOrDefault();
+            var appli = _CollectionApplications.AsParallel().Where(app => app.NomAppli.Equals(nomAppli)).FirstOrDefault();
 
-            if (applis != null)
+            if (appli != null)
             {
                 if (context.Equals("IMPORT"))
                 {
-                    applis.SelectImport = select;
+                    appli.SelectImport = select;
                 }
                 else
                 {
-                    applis.SelectExport = select;
+                    appli.SelectExport = select;
                 }
             }
         }

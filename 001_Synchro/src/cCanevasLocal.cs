@@ -93,7 +93,7 @@ namespace Belnotix.Synchro
             sql = this.CoderSqlPourChrono(sql);
 
             string urlChrono = Classes.Configuration.LireParametre("urlStrings", "Chrono.Chrono", "urlString", "http://registre.example/Service.asmx");
-            WS_Chrono.ChronoSoapClient clientWSChrono = new WS_Chrono.ChronoSoapClient(); ;
+            WS_Chrono.ChronoSoapClient clientWSChrono = new WS_Chrono.ChronoSoapClient();
             clientWSChrono.Endpoint.Address = new System.ServiceModel.EndpointAddress(urlChrono);
             DataSet ds = clientWSChrono.RequeteChrono(sql, "LISTE_CHRONO");
 

@@ -21,7 +21,7 @@ namespace Belnotix.Synchro.UC
             InitializeComponent();
         }
 
-        public ucAppli(String nomAppli, Byte[] byteImage, int nonmreCanevas)
+        public ucAppli(String nomAppli, Byte[] byteImage, int nombreCanevas)
         {
             InitializeComponent();
 
@@ -29,7 +29,7 @@ namespace Belnotix.Synchro.UC
 
             // Intitulé affiché sous l'image
             labNomAppli.Content = nomAppli;
-            labInfo.Content = nonmreCanevas.ToString() + " canevas";
+            labInfo.Content = nombreCanevas.ToString() + " canevas";
 
             // Image associée à l'appli
             Stream streamImageAppli;
