@@ -353,7 +353,7 @@ namespace Belnotix.Synchro
 
                     bool_Init = true;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     bool_Init = false;
                 }
@@ -412,7 +412,7 @@ namespace Belnotix.Synchro
 
                 Parametres.ServiceWeb.Tracer(j);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
@@ -460,7 +460,7 @@ namespace Belnotix.Synchro
                 };
                 Parametres.ServiceWeb.Tracer(j);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
