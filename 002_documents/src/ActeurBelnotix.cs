@@ -231,7 +231,7 @@ namespace Belnotix.Classes.Parametres
 
         public static ActeurBelnotix SelectIdentiteReseau(string identiteReseau)
         {
-            string[] InValue = (identiteReseau + "\\\\").Split('\\');
+            string[] InValue = (identiteReseau.Contains("\\") ? identiteReseau : "\\" + identiteReseau).Split('\\');
             return SelectIdentiteReseau(InValue[0], InValue[1]);
         }
 
@@ -307,13 +307,15 @@ namespace Belnotix.Classes.Parametres
         public static System.Collections.Generic.List<ActeurBelnotix> SelectFromIHM(string filtre, bool multiSelect)
         {
             System.Collections.Generic.List<ActeurBelnotix> OutValue = new System.Collections.Generic.List<ActeurBelnotix>();
-            SelectSalarie fiche = new SelectSalarie();
-            fiche.InitFiltre = filtre;
-            fiche.InitMultiSelect = multiSelect;
-            fiche.ShowDialog();
-            foreach (System.Data.DataRow rowActeur in fiche.Selection)
+            using (SelectSalarie fiche = new SelectSalarie())
             {
-                OutValue.Add(RowToActeurBelnotix(rowActeur));
+                fiche.InitFiltre = filtre;
+                fiche.InitMultiSelect = multiSelect;
+                fiche.ShowDialog();
+                foreach (System.Data.DataRow rowActeur in fiche.Selection)
+                {
+                    OutValue.Add(RowToActeurBelnotix(rowActeur));
+                }
             }
             return OutValue;
         }

@@ -222,11 +222,13 @@ namespace Belnotix.Classes.Parametres
         [ComVisible(false)]
         public List<DataRow> SelectAgence(string Filtre, bool MultiSelect)
         {
-            SelectAgence fiche = new SelectAgence();
-            fiche.InitFiltre = Filtre;
-            fiche.InitMultiSelect = MultiSelect;
-            fiche.ShowDialog();
-            return fiche.Selection;
+            using (SelectAgence fiche = new SelectAgence())
+            {
+                fiche.InitFiltre = Filtre;
+                fiche.InitMultiSelect = MultiSelect;
+                fiche.ShowDialog();
+                return fiche.Selection;
+            }
         }
 
         #endregion
@@ -422,11 +424,13 @@ namespace Belnotix.Classes.Parametres
         [ComVisible(false)]
         public List<DataRow> SelectSalarie(string Filtre, bool MultiSelect)
         {
-            SelectSalarie fiche = new SelectSalarie();
-            fiche.InitFiltre = Filtre;
-            fiche.InitMultiSelect = MultiSelect;
-            fiche.ShowDialog();
-            return fiche.Selection;
+            using (SelectSalarie fiche = new SelectSalarie())
+            {
+                fiche.InitFiltre = Filtre;
+                fiche.InitMultiSelect = MultiSelect;
+                fiche.ShowDialog();
+                return fiche.Selection;
+            }
         }
 
         #endregion

@@ -69,7 +69,7 @@ namespace Belnotix.Classes.Parametres
         {
             ListViewItem lv = new ListViewItem();
             lv.Tag = row;
-            return new ListViewItem();
+            return lv;
         }
 
         #region Boutons

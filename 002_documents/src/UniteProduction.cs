@@ -223,14 +223,16 @@ namespace Belnotix.Classes.Parametres
         public static List<UniteProduction> SelectFromIHM(string filtre, bool multiSelect)
         {
             List<UniteProduction> uniteProductions = new List<UniteProduction>();
-            SelectAgence cForm = new SelectAgence();
-            cForm.InitFiltre = filtre;
-            cForm.InitMultiSelect = multiSelect;
-            cForm.ShowDialog();
-
-            foreach (DataRow row in cForm.Selection)
+            using (SelectAgence cForm = new SelectAgence())
             {
-                uniteProductions.Add(RowToUniteProduction(row));
+                cForm.InitFiltre = filtre;
+                cForm.InitMultiSelect = multiSelect;
+                cForm.ShowDialog();
+
+                foreach (DataRow row in cForm.Selection)
+                {
+                    uniteProductions.Add(RowToUniteProduction(row));
+                }
             }
             return uniteProductions;
         }

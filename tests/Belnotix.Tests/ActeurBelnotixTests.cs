@@ -52,6 +52,7 @@ namespace Belnotix.Tests
             Assert.Equal(102, acteur.NumUnite);
             Assert.Equal("DURAND Hélène", string.Format("{0}", acteur));
             Assert.Null(ActeurBelnotix.SelectIdentiteReseau("AUTRE\\hdurand"));
+            Assert.Equal("00077", ActeurBelnotix.SelectIdentiteReseau("hdurand")?.NumeroOrdre);
         }
 
         [Fact]

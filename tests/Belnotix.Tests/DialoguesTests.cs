@@ -21,16 +21,19 @@ namespace Belnotix.Tests
         }
 
         /// <summary>
-        /// Ouvre une fiche de sélection et la pilote une fois affichée ; les boîtes de message qu'elle ouvre sont notées (titre) puis fermées
+        /// Ouvre une fiche de sélection et la pilote une fois affichée ; les boîtes de message qu'elle ouvre sont notées (titre) puis fermées.
+        /// La fiche est libérée une fois la sélection retournée
         /// </summary>
         List<DataRow> Piloter(Func<List<DataRow>> ouvrir, Action<Select_base> action)
         {
             Timer pilote = new Timer { Interval = 100 }, messages = new Timer { Interval = 100 };
+            Select_base pilotee = null;
             pilote.Tick += (s, e) =>
             {
                 Select_base fiche = Application.OpenForms.OfType<Select_base>().FirstOrDefault(f => f.Visible);
                 if (fiche == null) return;
                 pilote.Stop();
+                pilotee = fiche;
                 action(fiche);
             };
             messages.Tick += (s, e) =>
@@ -45,7 +48,9 @@ namespace Belnotix.Tests
             messages.Start();
             try
             {
-                return ouvrir();
+                List<DataRow> selection = ouvrir();
+                Assert.True(pilotee.IsDisposed);
+                return selection;
             }
             finally
             {
@@ -82,6 +87,23 @@ namespace Belnotix.Tests
             Assert.Equal(new[] { "LY1" }, filtrees);
             Assert.Equal(new[] { "LY1", "PA1" }, toutes);
             Assert.Equal(new long[] { 102, 101 }, selection.Select(u => (long)u["NUMUNITE"]));
+        }
+
+        [Fact]
+        public void UniteProduction_SelectFromIHM_RetourneLesUnitesChoisies()
+        {
+            List<UniteProduction> unites = null;
+            Piloter(() =>
+            {
+                unites = UniteProduction.SelectFromIHM("paris", false);
+                return null;
+            }, fiche =>
+            {
+                Controle<ListView>(fiche, "lvListe").Items[0].Selected = true;
+                Controle<Button>(fiche, "btOk").PerformClick();
+            });
+
+            Assert.Equal(new[] { "Agence de Paris" }, unites.Select(u => u.Libelle));
         }
 
         [Fact]
