@@ -37,7 +37,11 @@ namespace Belnotix.Synchro
 
 				MainWindow mainWindow = new MainWindow();
 
-				mainWindow.Show();
+				// La fenêtre principale s'est refermée sans s'initialiser si le chargement des paramètres a échoué
+				if (mainWindow.IsInitialized)
+				{
+					mainWindow.Show();
+				}
 			}
 			else
 			{

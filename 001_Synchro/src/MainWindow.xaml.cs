@@ -29,6 +29,7 @@ namespace Belnotix.Synchro
             if (!sw.ChargementOk)
             {
                 this.Close();
+                return;
             }
             InitializeComponent();
 

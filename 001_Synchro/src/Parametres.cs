@@ -409,9 +409,9 @@ namespace Belnotix.Synchro
                         _CollectionCanevasExport.AddRange(appli_export);
                     }
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-
+                    MessageBox.Show(e.Message);
                 }
             });
             _CollectionCanevasExport = _CollectionCanevasExport.OrderBy(c => c.Local_DateIntervention).ToList();
@@ -466,9 +466,9 @@ namespace Belnotix.Synchro
                         _CollectionCanevasSauvegarde.AddRange(appli_sauvegarder);
                     }
                 }
-                catch
+                catch (Exception e)
                 {
-
+                    MessageBox.Show(e.Message);
                 }
             });
             _CollectionCanevasSauvegarde = _CollectionCanevasSauvegarde.OrderBy(c => c.Local_DateIntervention).ToList();

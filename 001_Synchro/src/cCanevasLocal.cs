@@ -96,6 +96,7 @@ namespace Belnotix.Synchro
             WS_Chrono.ChronoSoapClient clientWSChrono = new WS_Chrono.ChronoSoapClient();
             clientWSChrono.Endpoint.Address = new System.ServiceModel.EndpointAddress(urlChrono);
             DataSet ds = clientWSChrono.RequeteChrono(sql, "LISTE_CHRONO");
+            clientWSChrono.Close();
 
             List<string> listeChrono = new List<string>();
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
